@@ -45,12 +45,10 @@ public class ColorManager : MonoBehaviour
    
     void Update()
     {
-        // _presentColor takes the index drawn last time, so _randomColor always names the next
-        // colour, not the current one.
         if (Time.time - _startTime > _randomTime)
         {
-            _presentColor = _colors[_randomColor];
             CreateRandoms();
+            _presentColor = _colors[_randomColor];
             _startTime = Time.time;
         }
     }

@@ -80,8 +80,8 @@ public class SkyManager : MonoBehaviour
             {
                 Hit();
             }
-            // Range(0, 10000) with ints never exceeds 9999, so this branch never spawns a cloud.
-            if (UnityEngine.Random.Range(0, 10000) > 9999)
+            // Range(0, 10000) with ints gives 0 to 9999, so about 1 frame in 10000 spawns a cloud.
+            if (UnityEngine.Random.Range(0, 10000) > 9998)
                 InstantiateCloud();
 
         }
@@ -143,6 +143,7 @@ public class SkyManager : MonoBehaviour
         
         characterAnimator.SetTrigger("Fall");
         movingClouds = true;
+        playerController.StartGame();
 
         _mManager.playInhaleSound();
         _mManager.ChangeTrack(1);
