@@ -62,6 +62,7 @@ namespace UnityEngine
                 s.started = true;
                 Call(s, "Start");
             }
+            Physics();
             foreach (var s in scripts.Where(s => s && s.enabled && s.gameObject.activeInHierarchy))
                 Call(s, "Update");
             foreach (var r in routines.ToList())
@@ -71,7 +72,6 @@ namespace UnityEngine
                 else if (r.frame < frame && Time.time >= r.wake)
                     Advance(r);
             }
-            Physics();
             foreach (var o in doomed.ToList())
                 Kill(o);
             doomed.Clear();

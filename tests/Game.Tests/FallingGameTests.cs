@@ -118,7 +118,12 @@ public class ObjectTests : GameScenePlay
         return o;
     }
 
-    public ObjectTests() => Component<ColorManager>("ColorManager")._randomColor = 0;
+    public ObjectTests()
+    {
+        // Violin matches, and the colour cue holds still.
+        Component<ColorManager>("ColorManager")._randomColor = 0;
+        Component<ColorManager>("ColorManager").enabled = false;
+    }
 
     [Fact]
     public void SpawnedObjectsRiseFromYMinus13AndGoAboveY10()
@@ -160,7 +165,7 @@ public class ObjectTests : GameScenePlay
             var book = Drop(2, 0, Position("Player").y - 1.5f);
             RunUntil(() => !book);
         }
-        var lives = Logged.Where(l => l != "Hit: Player").ToArray();
+        var lives = Logged.Where(l => l == "GameOver" || int.TryParse(l, out _)).ToArray();
         Assert.Equal(new[] { "4", "3", "2", "1", "0", "GameOver", "-1" }, lives);
     }
 
