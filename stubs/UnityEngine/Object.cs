@@ -56,7 +56,6 @@ namespace UnityEngine
         }
 
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public GameObject gameObject => this;
         public void SetActive(bool value) => activeSelf = value;
         public bool CompareTag(string value) => tag == value;
         public T GetComponent<T>() => GetComponents<T>().FirstOrDefault();
@@ -81,7 +80,6 @@ namespace UnityEngine
         internal bool started;
 
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public bool CompareTag(string value) => gameObject.CompareTag(value);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
