@@ -31,6 +31,7 @@ namespace UnityEngine
             quit = false;
             frame = 0;
             Time.time = 0;
+            // Twice: no keys held now nor in the frame before.
             Input.Hold(new KeyCode[0]);
             Input.Hold(new KeyCode[0]);
         }
@@ -72,8 +73,8 @@ namespace UnityEngine
                 else if (r.frame < frame && Time.time >= r.wake)
                     Advance(r);
             }
-            foreach (var o in doomed.ToList())
-                Kill(o);
+            foreach (var go in doomed.OfType<GameObject>().ToList())
+                Kill(go);
             doomed.Clear();
             if (sceneToLoad != null)
             {
@@ -96,22 +97,15 @@ namespace UnityEngine
                 c.wake = c.routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
         }
 
-        static void Kill(Object o)
+        /// <summary>Destroys an object with its children; the scripts destroy only whole objects.</summary>
+        static void Kill(GameObject go)
         {
-            if (o is GameObject go)
+            go.transform.parent = null;
+            foreach (var t in go.transform.Tree().ToList())
             {
-                go.transform.parent = null;
-                foreach (var t in go.transform.Tree().ToList())
-                {
-                    scene.Remove(t.gameObject);
-                    t.gameObject.destroyed = true;
-                    t.gameObject.components.ForEach(c => c.destroyed = true);
-                }
-            }
-            else if (o is Component c)
-            {
-                c.gameObject.components.Remove(c);
-                c.destroyed = true;
+                scene.Remove(t.gameObject);
+                t.gameObject.destroyed = true;
+                t.gameObject.components.ForEach(c => c.destroyed = true);
             }
         }
 
