@@ -6,6 +6,8 @@ public class FaceController : MonoBehaviour
     private Animator faceAnimator;
     private bool hit = false;
     private bool maxAlphaReached = false;
+    private float curTime;
+    private float start;
     public float maxAlpha;
     public float maxTime;
     public float duration;
@@ -21,12 +23,9 @@ public class FaceController : MonoBehaviour
     {
         if (hit)
         {
-            float curTime = 0;
-            float start = spriteRenderer.color.a;
-
-            // The whole loop runs inside one Update, so alpha reaches its end value in the same
-            // frame. Lerp clamps, so with maxTime at least duration it ends exactly at maxAlpha.
-            while (curTime < maxTime)
+            // One step per frame, so the fade takes duration seconds. Lerp clamps, so with maxTime
+            // at least duration it ends exactly at maxAlpha.
+            if (curTime < maxTime)
             {
                 curTime += Time.deltaTime;
                 float lerp = Mathf.Lerp(start, maxAlpha, curTime / duration);
@@ -38,6 +37,8 @@ public class FaceController : MonoBehaviour
             {
                 maxAlphaReached = true;
                 hit = false;
+                curTime = 0;
+                start = spriteRenderer.color.a;
             }
         }
 
@@ -45,10 +46,7 @@ public class FaceController : MonoBehaviour
         // flag.
         if (maxAlphaReached)
         {
-            float curTime = 0;
-            float start = spriteRenderer.color.a;
-
-            while (curTime < maxTime)
+            if (curTime < maxTime)
             {
                 curTime += Time.deltaTime;
                 float lerp = Mathf.Lerp(start, 0, curTime / duration);
@@ -65,6 +63,9 @@ public class FaceController : MonoBehaviour
     public void Hit()
     {
         hit = true;
+        maxAlphaReached = false;
+        curTime = 0;
+        start = spriteRenderer.color.a;
         faceAnimator.SetTrigger("Hit");
     }
 }
