@@ -16,10 +16,10 @@ public class Swordman : PlayerController
     void Update()
     {
         checkInput();
-        // Above speed 30, each axis loses 0.1 per frame. This is not scaled by deltaTime.
+        // Above speed 30, each axis moves 0.1 toward zero per frame. This is not scaled by deltaTime.
         if(m_rigidbody.velocity.magnitude > 30)
         {
-            m_rigidbody.velocity = new Vector2(m_rigidbody.velocity.x - 0.1f, m_rigidbody.velocity.y - 0.1f);
+            m_rigidbody.velocity = new Vector2(Mathf.MoveTowards(m_rigidbody.velocity.x, 0, 0.1f), Mathf.MoveTowards(m_rigidbody.velocity.y, 0, 0.1f));
         }
     }
     /// <summary>

@@ -45,5 +45,6 @@ namespace UnityEngine
     {
         public static float Clamp01(float t) => Math.Clamp(t, 0f, 1f);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+        public static float MoveTowards(float current, float target, float maxDelta) => Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
     }
 }

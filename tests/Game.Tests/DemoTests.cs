@@ -68,6 +68,14 @@ public class FighterTests : Play
     }
 
     [Fact]
+    public void AboveSpeed30TheFighterSlowsDown()
+    {
+        Fighter.m_rigidbody.velocity = new Vector2(-40, 0);
+        Run(1);
+        Assert.Equal(-39.9f, Fighter.m_rigidbody.velocity.x, 3);
+    }
+
+    [Fact]
     public void NoRunningWhileSitting()
     {
         Run(1, KeyCode.S);
