@@ -37,8 +37,8 @@ public class CloudScript : MonoBehaviour
     }
 
     /// <summary>
-    /// A matching object scores on any trigger contact. Only a mismatch checks that the other
-    /// collider is the Player.
+    /// A matching object scores on its first trigger contact, with anything, then stops colliding.
+    /// Only a mismatch checks that the other collider is the Player.
     /// </summary>
     public void OnTriggerEnter(Collider other)
     {
@@ -48,6 +48,7 @@ public class CloudScript : MonoBehaviour
         {
             Debug.Log("acertou");
             _sManager.AddScore();
+            GetComponent<Collider>().enabled = false;
             StartCoroutine(FadeCloud());
         }
         else

@@ -33,9 +33,8 @@ public class TestCloud : MonoBehaviour
                 if (sRenderer.color.a <= 0.001f)
                     fadeIn = true;
             }
-            // Switches only when r, g and b all differ. A new colour sharing any channel value is
-            // not picked up.
-            if (_cManager._presentColor.g != currentColor.g && _cManager._presentColor.r != currentColor.r && _cManager._presentColor.b != currentColor.b)
+            // Switches when any of r, g and b differs.
+            if (_cManager._presentColor.g != currentColor.g || _cManager._presentColor.r != currentColor.r || _cManager._presentColor.b != currentColor.b)
                 ChangeColor();
         }
     }
