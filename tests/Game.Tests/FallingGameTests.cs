@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -106,6 +107,18 @@ public class FallTests : GameScenePlay
         Assert.Contains("Hit", Component<Animator>("Face").triggers);
         RunUntil(() => Position("Player").y >= 1.49f);
     }
+
+    [Fact]
+    public void AHitFadesTheFaceInAndOutOverFrames()
+    {
+        var face = Component<SpriteRenderer>("Face");
+        Run(1, KeyCode.Space);
+        Run(1, KeyCode.B);
+        Run(1);
+        Assert.InRange(face.color.a, 0.01f, 0.1f);
+        RunUntil(() => face.color.a > 0.95f);
+        RunUntil(() => face.color.a <= 0.001f);
+    }
 }
 
 public class ObjectTests : GameScenePlay
@@ -193,6 +206,21 @@ public class SkyTests : GameScenePlay
         Assert.Equal((colors._presentColor.r, colors._presentColor.g), (cloud.color.r, cloud.color.g));
         Run(100);
         Assert.InRange(cloud.color.a, 0.89f, 0.91f);
+    }
+
+    [Fact]
+    public void EachColourChangePresentsTheIndexThatObjectsAreMatchedAgainst()
+    {
+        var colors = Component<ColorManager>("ColorManager");
+        var randomTime = typeof(ColorManager).GetField("_randomTime", BindingFlags.Instance | BindingFlags.NonPublic);
+        for (int previous = 0; previous < 3; previous++)
+        {
+            colors._randomColor = previous;
+            randomTime.SetValue(colors, 0f);
+            UnityEngine.Random.InitState(1);
+            Run(1);
+            Assert.Equal(Field<Color[]>(colors, "_colors")[colors._randomColor], colors._presentColor);
+        }
     }
 
     [Fact]
