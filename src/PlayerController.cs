@@ -22,12 +22,12 @@ public class PlayerController : MonoBehaviour
     /// <summary>
     /// Mirrors the model: facing left is a negative x scale.
     /// </summary>
-    protected void Filp(bool bLeft)
+    protected void Flip(bool bLeft)
     {
         m_Anim.transform.localScale = new Vector3(bLeft ? -1 : 1, 1, 1);
     }
 
-    protected void prefromJump()
+    protected void performJump()
     {
         m_Anim.Play("Jump");
         m_rigidbody.velocity = new Vector2(m_rigidbody.velocity.x, 7f);
@@ -46,11 +46,11 @@ public class PlayerController : MonoBehaviour
         if (!Is_DownJump_GroundCheck)
         {
             m_CapsulleCollider.enabled = false;
-            StartCoroutine(GroundCapsulleColliderTimmerFuc());
+            StartCoroutine(RestoreColliderAfterDrop());
         }
     }
 
-    IEnumerator GroundCapsulleColliderTimmerFuc()
+    IEnumerator RestoreColliderAfterDrop()
     {
         yield return new WaitForSeconds(0.3f);
         m_CapsulleCollider.enabled = true;

@@ -99,7 +99,7 @@ public class Swordman : PlayerController
                 if (m_Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack")) return;
                 // Facing changes only when the opposite key is not also held.
                 if (!Input.GetKey(KeyCode.A))
-                    Filp(false);
+                    Flip(false);
             }
             else if (Input.GetKey(KeyCode.A))
             {
@@ -115,7 +115,7 @@ public class Swordman : PlayerController
                 if (m_Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack")) return;
                 if (!Input.GetKey(KeyCode.D))
 
-                    Filp(true);
+                    Flip(true);
             }
 
             if (Input.GetKeyDown(KeyCode.Space))
@@ -130,7 +130,7 @@ public class Swordman : PlayerController
                     if (!IsSit)
                     {
 
-                        prefromJump();
+                        performJump();
                     }
                     else
                     {
