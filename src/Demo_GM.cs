@@ -39,101 +39,85 @@ public class Demo_GM : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.A))
         {
-            Color color = new Color32(255, 255, 255, 255);
-            Demo_GM.Gm.UIImage[2].color = color;
+            Demo_GM.Gm.UIImage[2].color = new Color32(255, 255, 255, 255);
 
                     }
         if (Input.GetKeyUp(KeyCode.D))
         {
-            Color color = new Color32(255, 255, 255, 255);
-            Demo_GM.Gm.UIImage[3].color = color;
+            Demo_GM.Gm.UIImage[3].color = new Color32(255, 255, 255, 255);
 
         }
         if (Input.GetKeyUp(KeyCode.W))
         {
-            Color color = new Color32(255, 255, 255, 255);
-            Demo_GM.Gm.UIImage[0].color = color;
+            Demo_GM.Gm.UIImage[0].color = new Color32(255, 255, 255, 255);
 
         }
         if (Input.GetKeyUp(KeyCode.S))
         {
-            Color color = new Color32(255, 255, 255, 255);
-            Demo_GM.Gm.UIImage[1].color = color;
+            Demo_GM.Gm.UIImage[1].color = new Color32(255, 255, 255, 255);
 
         }
         // Key-down checks run after key-up checks, so if both happen in one frame the icon ends
         // grey.
         if (Input.GetKeyDown(KeyCode.A))
         {
-            Color color = new Color32(180, 180, 180, 255);
-            Demo_GM.Gm.UIImage[2].color = color;
+            Demo_GM.Gm.UIImage[2].color = new Color32(180, 180, 180, 255);
 
         }
         if (Input.GetKeyDown(KeyCode.D))
         {
-            Color color = new Color32(180, 180, 180, 255);
-            Demo_GM.Gm.UIImage[3].color = color;
+            Demo_GM.Gm.UIImage[3].color = new Color32(180, 180, 180, 255);
 
         }
         if (Input.GetKeyDown(KeyCode.W))
         {
-            Color color = new Color32(180, 180, 180, 255);
-            Demo_GM.Gm.UIImage[0].color = color;
+            Demo_GM.Gm.UIImage[0].color = new Color32(180, 180, 180, 255);
         }
         if (Input.GetKeyDown(KeyCode.S))
         {
-            Color color = new Color32(180, 180, 180, 255);
-            Demo_GM.Gm.UIImage[1].color = color;
+            Demo_GM.Gm.UIImage[1].color = new Color32(180, 180, 180, 255);
         }
         if (Input.GetKeyUp(KeyCode.Mouse0))
         {
-            Color color = new Color32(255, 255, 255, 255);
-            Demo_GM.Gm.UIImage[4].color = color;
+            Demo_GM.Gm.UIImage[4].color = new Color32(255, 255, 255, 255);
 
         }
         if (Input.GetKeyUp(KeyCode.Mouse1))
         {
-            Color color = new Color32(255, 255, 255, 255);
-            Demo_GM.Gm.UIImage[5].color = color;
+            Demo_GM.Gm.UIImage[5].color = new Color32(255, 255, 255, 255);
 
         }
         if (Input.GetKeyDown(KeyCode.Mouse0))
         {
-            Color color = new Color32(180, 180, 180, 255);
-            Demo_GM.Gm.UIImage[4].color = color;
+            Demo_GM.Gm.UIImage[4].color = new Color32(180, 180, 180, 255);
 
         }
         if (Input.GetKeyDown(KeyCode.Mouse1))
         {
-            Color color = new Color32(180, 180, 180, 255);
-            Demo_GM.Gm.UIImage[5].color = color;
+            Demo_GM.Gm.UIImage[5].color = new Color32(180, 180, 180, 255);
 
         }
         //技能1的键
         if (Input.GetKeyDown(KeyCode.Alpha1))
         {
-            Color color = new Color32(180, 180, 180, 255);
-            Demo_GM.Gm.UIImage[6].color = color;
+            Demo_GM.Gm.UIImage[6].color = new Color32(180, 180, 180, 255);
 
 
 
         }
         if (Input.GetKeyUp(KeyCode.Alpha1))
         {
-            Color color = new Color32(255, 255, 255, 255);
-            Demo_GM.Gm.UIImage[6].color = color;
+            Demo_GM.Gm.UIImage[6].color = new Color32(255, 255, 255, 255);
 
         }
         //跳跃的键
         if (Input.GetKeyDown(KeyCode.Space))
         {
-            Color color = new Color32(180, 180, 180, 255);
-            Demo_GM.Gm.UIImage[7].color = color;
+            Demo_GM.Gm.UIImage[7].color = new Color32(180, 180, 180, 255);
         }
         if (Input.GetKeyUp(KeyCode.Space))
         {
-            Color color = new Color32(255, 255, 255, 255);
-            Demo_GM.Gm.UIImage[7].color = color;
+            Demo_GM.Gm.UIImage[7].color = new Color32(255, 255, 255, 255);
 
         }
 

@@ -45,8 +45,7 @@ public class MusicManager : MonoBehaviour
     public void playCollisionSound()
     {
         // The int Range gives 0 to 2, so _girlCollision needs at least three clips.
-        var q = Random.Range(0, 3);
-        _girlSource.clip = _girlCollision[q];
+        _girlSource.clip = _girlCollision[Random.Range(0, 3)];
         _girlSource.Play();
     }
 
