@@ -64,7 +64,7 @@ public class PlayerControllerScript : MonoBehaviour
             playerRenderer.color = c;
             // Lerp by deltaTime each frame eases toward the bed and slows as it nears, never
             // landing exactly.
-            transform.position = Vector3.Lerp(transform.position, bedPosition.position, 1 * Time.deltaTime);
+            transform.position = Vector3.Lerp(transform.position, bedPosition.position, Time.deltaTime);
         }
         else
         {

@@ -66,7 +66,7 @@ public class SkyManager : MonoBehaviour
 
             // At background y 55 the game ends; End goes on being called every frame after that
             // until fallStarted is cleared by EndGame.
-            if (background.transform.position.y >= 55)
+            if (background.position.y >= 55)
             {
                 Debug.Log("End");
                 End();

@@ -90,11 +90,11 @@ public class Swordman : PlayerController
                     if (m_Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack")) return;
                     // m_MoveX comes from the smoothed Horizontal axis, so the speed ramps up and
                     // its sign comes from the axis, not the key.
-                    transform.transform.Translate(Vector2.right * m_MoveX * MoveSpeed * Time.deltaTime);
+                    transform.Translate(Vector2.right * m_MoveX * MoveSpeed * Time.deltaTime);
                 }
                 else
                 {
-                    transform.transform.Translate(new Vector3(m_MoveX * MoveSpeed * Time.deltaTime, 0, 0));
+                    transform.Translate(new Vector3(m_MoveX * MoveSpeed * Time.deltaTime, 0, 0));
                 }
                 if (m_Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack")) return;
                 // Facing changes only when the opposite key is not also held.
@@ -106,11 +106,11 @@ public class Swordman : PlayerController
                 if (isGrounded)
                 {
                     if (m_Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack")) return;
-                    transform.transform.Translate(Vector2.right * m_MoveX * MoveSpeed * Time.deltaTime);
+                    transform.Translate(Vector2.right * m_MoveX * MoveSpeed * Time.deltaTime);
                 }
                 else
                 {
-                    transform.transform.Translate(new Vector3(m_MoveX * MoveSpeed * Time.deltaTime, 0, 0));
+                    transform.Translate(new Vector3(m_MoveX * MoveSpeed * Time.deltaTime, 0, 0));
                 }
                 if (m_Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack")) return;
                 if (!Input.GetKey(KeyCode.D))
