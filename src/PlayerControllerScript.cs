@@ -17,7 +17,7 @@ public class PlayerControllerScript : MonoBehaviour
     private bool goDown = false;
     private bool endGame = false;
     /// <summary>
-    /// Filled in Start but never read in the shown code.
+    /// Filled in Start but never read.
     /// </summary>
     private List<Transform> trailSpawner;
     private Animator myAnimator;
